@@ -2010,7 +2010,7 @@ namespace resize
             if (rlt == DialogResult.Yes)
             {
                 System.IO.File.Delete(strRawFile);
-                tvwFileList.Nodes.Remove(tndSelected);
+                tndSelected.Remove();
             }
         }
 
