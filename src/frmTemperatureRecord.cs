@@ -2236,7 +2236,7 @@ namespace resize
             tlpSearch.Visible = false;
             tsrlblPanel1Caption.Text = string1;
 
-            dtConfiguration.Text = System.DateTime.Now.ToString();
+            dtConfiguration.Value = System.DateTime.Now;
             // After a successful configuration the boxes keep what was typed. Otherwise they show
             // the device's current settings.
             if (!bConfigurationSuccess)
