@@ -184,12 +184,20 @@ namespace TemperatureRecorder.Tests
         /// </summary>
         public static void Idle()
         {
+            // A message box left open by a failed test is closed, so the failure stays there.
+            foreach (Form box in Ui(() => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList()))
+            {
+                Ui(() => box.DialogResult = DialogResult.No);
+                WaitFor(() => !box.Visible);
+            }
             if (Enabled("tsrbtnStop"))
             {
                 Click("tsrbtnStop");
                 WaitFor(() => Item("tsrbtnOpen").Enabled);
             }
             Ui(() => Get<PointPairList>("pplTemperature").Clear());
+            // As at a new start, the Settings panel shows the logger's values, not the last typed.
+            Set("bConfigurationSuccess", false);
         }
 
         /// <summary>
@@ -211,6 +219,15 @@ namespace TemperatureRecorder.Tests
             Idle();
             Directory.CreateDirectory(Storage);
             File.WriteAllText(Path.Combine(Storage, name + ".bribevik"), string.Join("", raw.Select(b => b + ",")));
+            DoubleClick(name);
+            Shown();
+        }
+
+        /// <summary>
+        /// Opens the File List and double-clicks the saved file of that name.
+        /// </summary>
+        public static void DoubleClick(string name)
+        {
             Click("tsrbtnFileList");
             TreeView tree = Get<TreeView>("tvwFileList");
             TreeNode node = Ui(() => tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == name));
@@ -218,7 +235,6 @@ namespace TemperatureRecorder.Tests
             TreeNodeMouseClickEventArgs e = new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0);
             Raise(tree, "OnNodeMouseClick", e);
             Raise(tree, "OnNodeMouseDoubleClick", e);
-            Shown();
         }
 
         /// <summary>

@@ -48,17 +48,6 @@ namespace TemperatureRecorder.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => DoubleClick("short"));
         }
 
-        private static void DoubleClick(string name)
-        {
-            Click("tsrbtnFileList");
-            TreeView tree = Get<TreeView>("tvwFileList");
-            TreeNode node = Ui(() => tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == name));
-            Ui(() => tree.SelectedNode = node);
-            TreeNodeMouseClickEventArgs e = new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0);
-            Raise(tree, "OnNodeMouseClick", e);
-            Raise(tree, "OnNodeMouseDoubleClick", e);
-        }
-
         [Fact]
         public void Watchdog_WaitsWhileDataFlows_AndResendsAfterSilence()
         {
@@ -113,7 +102,7 @@ namespace TemperatureRecorder.Tests
         [Fact]
         public void SettingsBoxes_RefuseLettersAndValuesOutOfRange()
         {
-            Settings("0");
+            Settings(0);
             KeyPressEventArgs letter = new KeyPressEventArgs('a');
             Raise(Get<TextBox>("txtHighAlarm"), "OnKeyPress", letter);
             Assert.Equal("只能输入数字", Answer());
@@ -133,7 +122,7 @@ namespace TemperatureRecorder.Tests
         [Fact]
         public void Configure_RefusesAMissingField_HighBelowLow_AndAnIntervalBelowTwo()
         {
-            Settings("0");
+            Settings(0);
             Type("txtInterval", "1");
             Raise(Get<TextBox>("txtInterval"), "OnValidated", EventArgs.Empty);
             Assert.Equal("只能输入2~65535的正整数", Answer());
@@ -152,7 +141,7 @@ namespace TemperatureRecorder.Tests
         [Fact]
         public void Configure_SendsUnitAndLimits_AndReportsAFullStorage()
         {
-            Settings("1");
+            Settings(1);
             Type("txtHighAlarm", "176");
             Type("txtLowAlarm", "-22");
             Type("txtInterval", "2");
@@ -168,13 +157,12 @@ namespace TemperatureRecorder.Tests
         /// <summary>
         /// Opens the Settings panel for a plugged-in logger, with the unit chosen (0 ℃, 1 ℉).
         /// </summary>
-        private static void Settings(string unit)
+        private static void Settings(int unit)
         {
             Idle();
             Plug(Memory);
-            Set("bConfigurationSuccess", false);
             Click("tsrbtnConfiguration");
-            Ui(() => Get<ComboBox>("cmbTemperature").SelectedIndex = int.Parse(unit));
+            Ui(() => Get<ComboBox>("cmbTemperature").SelectedIndex = unit);
         }
     }
 }
