@@ -30,6 +30,7 @@ namespace UsbLibrary
     {
         public const string MemoryVariable = "SIMULATED_LOGGER_MEMORY";
 
+        private readonly BlockingCollection<byte[]> replies = new BlockingCollection<byte[]>();
         private System.Windows.Forms.Timer tmrPresence;
         private bool bPresent;
 
@@ -70,6 +71,15 @@ namespace UsbLibrary
             tmrPresence.Interval = 500;
             tmrPresence.Tick += delegate { CheckPresence(); };
             tmrPresence.Start();
+            Thread thrRead = new Thread(delegate ()
+            {
+                foreach (byte[] report in replies.GetConsumingEnumerable())
+                {
+                    OnDataRecieved?.Invoke(this, new DataRecievedEventArgs(report));
+                }
+            });
+            thrRead.IsBackground = true;
+            thrRead.Start();
         }
 
         /// <summary>
@@ -114,9 +124,12 @@ namespace UsbLibrary
             }
         }
 
-        internal void RaiseDataRecieved(byte[] report)
+        /// <summary>
+        /// Queues a reply report for the reading thread, which raises OnDataRecieved with it.
+        /// </summary>
+        internal void Receive(byte[] report)
         {
-            OnDataRecieved?.Invoke(this, new DataRecievedEventArgs(report));
+            replies.Add(report);
         }
 
         protected override void Dispose(bool disposing)
@@ -133,21 +146,11 @@ namespace UsbLibrary
     {
         private readonly UsbHidPort port;
         private readonly string strMemoryFile;
-        private readonly BlockingCollection<byte[]> replies = new BlockingCollection<byte[]>();
 
         internal SpecifiedDevice(UsbHidPort port, string strMemoryFile)
         {
             this.port = port;
             this.strMemoryFile = strMemoryFile;
-            Thread thrRead = new Thread(delegate ()
-            {
-                foreach (byte[] report in replies.GetConsumingEnumerable())
-                {
-                    port.RaiseDataRecieved(report);
-                }
-            });
-            thrRead.IsBackground = true;
-            thrRead.Start();
         }
 
         public int OutputReportLength
@@ -162,7 +165,7 @@ namespace UsbLibrary
         {
             foreach (byte[] report in SimulatedLogger.Answer(strMemoryFile, data))
             {
-                replies.Add(report);
+                port.Receive(report);
             }
         }
     }
