@@ -111,6 +111,9 @@ namespace resize
 
         private bool bSheetStatus;
 
+        // The StatusUpdate thread started last; an older one ends when it sees another here.
+        private Thread thrStatus;
+
         private double dCurrentMax;
 
         private double dCurrentMin;
@@ -118,6 +121,9 @@ namespace resize
         private bool bPaintProcess;
 
         private string strMdbPath;
+
+        // The failure of the last Download or Export, which runs on a thread of its own.
+        private Exception expExport;
 
         private bool bMouseOnPoint;
 
@@ -607,7 +613,12 @@ namespace resize
             bConnectionCommmand = true;
             bConnectionSuccessful = true;
             // This is the watchdog run by tmrConnectionTimeOut_Elapsed. countBuff starts at 0, so
-            // a device that sends nothing within 5 s gets the command again.
+            // a device that sends nothing within 5 s gets the command again. The watchdog of an
+            // earlier Connect whose transfer is still running is stopped first.
+            if (tmrConnectionTimeOut != null)
+            {
+                tmrConnectionTimeOut.Stop();
+            }
             tmrConnectionTimeOut = new System.Timers.Timer();
             tmrConnectionTimeOut.Interval = 5000;
             tmrConnectionTimeOut.Elapsed += new ElapsedEventHandler(tmrConnectionTimeOut_Elapsed);
@@ -626,12 +637,13 @@ namespace resize
             btSendCommand[1] = (byte)'R';
             if (listReceiveData.Count == countBuff)
             {
-                listReceiveData.Clear();
-                iPacketIndex = 0;
-                iPacketOffset = 0;
-                // SendData and the progress bar are touched only on the UI thread.
+                // The received data, SendData and the progress bar are touched only on the UI
+                // thread.
                 this.BeginInvoke(new MethodInvoker(delegate
                 {
+                    listReceiveData.Clear();
+                    iPacketIndex = 0;
+                    iPacketOffset = 0;
                     tsrprgTransmission.Value = 0;
                     countBuff = 0;
                     usbHidDevice.SpecifiedDevice.SendData(btSendCommand);
@@ -939,7 +951,7 @@ namespace resize
                         // background thread it does not keep the process alive after the form
                         // closes. bSheetStatus must be true before Start, or the loop ends at
                         // once.
-                        Thread thrStatus = new Thread(new ThreadStart(StatusUpdate));
+                        thrStatus = new Thread(new ThreadStart(StatusUpdate));
                         thrStatus.IsBackground = true;
                         bSheetStatus = true;
                         thrStatus.Start();
@@ -1020,7 +1032,7 @@ namespace resize
                     {
                         // The received packets lie back to back, 65 bytes each, so byte o of
                         // packet p sits at p * 65 + o. Fewer than iPacketNum * 65 bytes throws
-                        // here, and the empty catch then leaves dsRecordSet without tables.
+                        // here, and the catch then leaves dsRecordSet without tables.
                         btAllPacket[iPacketIndex, iPacketOffset] = btRecieve[iPacketIndex * 65 + iPacketOffset];
                         iPacketOffset++;
                     }
@@ -1147,6 +1159,8 @@ namespace resize
             }
             catch
             {
+                // Data that does not parse is dropped too, so the next transfer starts empty.
+                listReceiveData.Clear();
             }
         }
 
@@ -1156,8 +1170,8 @@ namespace resize
             // This loops without a pause while bSheetStatus is true. Each pass recomputes the
             // shown group's max and min and pushes them to the status bar with Invoke, which waits
             // for the UI thread. Clearing bSheetStatus (through Stop, opening a file or closing
-            // the form) ends the loop and restores Open and File List. An exception ends the
-            // thread without that restore.
+            // the form) or starting a newer loop ends the loop and restores Open and File List. An
+            // exception ends the thread without that restore.
             String strMax_32 = "";
             String strMin_32 = "";
             String strMax_16 = "";
@@ -1214,7 +1228,7 @@ namespace resize
 
             try
             {
-                while (bSheetStatus)
+                while (bSheetStatus && thrStatus == Thread.CurrentThread)
                 {
                     if (bMouseOnPoint)
                     {
@@ -1363,6 +1377,9 @@ namespace resize
                 str5 = "温度(℉)";
                 str6 = "温度(℃)";
             }
+            // A repaint queued while another runs (a quick unit toggle, a group switch) waits for
+            // it, so the point lists are cleared and filled by one thread at a time.
+            lock (lockObject)
             try
             {
                 this.BeginInvoke(new MethodInvoker(delegate
@@ -1384,6 +1401,8 @@ namespace resize
                 pplUpperLimit.Clear();
                 pplTemperature.Clear();
                 DataTable dtCurGrp = dsRecordSet.Tables[iCurrentSheet];
+                double dMin = double.MaxValue;
+                double dMax = double.MinValue;
                 MethodInvoker invokePos = null;
                 for (int iRowIndex = 0; iRowIndex < dtCurGrp.Rows.Count; iRowIndex++)
                 {
@@ -1413,6 +1432,8 @@ namespace resize
                     pplUpperLimit.Add(x, dHighThresholdValue);
                     pplLowerLimit.Add(x, dLowThresholdValue);
                     pplTemperature.Add(x, y);
+                    dMin = Math.Min(dMin, y);
+                    dMax = Math.Max(dMax, y);
                 }
                 txbThreshold.Location.AlignH = AlignH.Right;
                 txbThreshold.Location.AlignV = AlignV.Top;
@@ -1431,10 +1452,10 @@ namespace resize
                 txbThreshold.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
 
                 // The Y range covers both limits and the data, with 5 degrees to spare. Limits of
-                // 2.0 and 8.0 with data from 3.1 to 9.4 give a range of -3.0 to 14.4. dCurrentMin
-                // and dCurrentMax are the values StatusUpdate computed last.
-                ghpPane.YAxis.Scale.Min = dLowThresholdValue < dCurrentMin ? dLowThresholdValue - 5 : dCurrentMin - 5;
-                ghpPane.YAxis.Scale.Max = dHighThresholdValue > dCurrentMax ? dHighThresholdValue + 5 : dCurrentMax + 5;
+                // 2.0 and 8.0 with data from 3.1 to 9.4 give a range of -3.0 to 14.4. dMin and dMax
+                // are taken from the points just added, in the unit shown.
+                ghpPane.YAxis.Scale.Min = dLowThresholdValue < dMin ? dLowThresholdValue - 5 : dMin - 5;
+                ghpPane.YAxis.Scale.Max = dHighThresholdValue > dMax ? dHighThresholdValue + 5 : dMax + 5;
                 // On an ordinal axis the first point sits at 1, so a minimum of 0 leaves room to
                 // its left.
                 ghpPane.XAxis.Scale.Min = (double)0;
@@ -1540,10 +1561,16 @@ namespace resize
             }
             strMdbFileName = DateTime.Now.Date.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".mdb";
             Thread thrExport = new Thread(new ThreadStart(Export2Access));
+            expExport = null;
             thrExport.Start();
             // Join keeps the UI waiting until the file is written, so the success message appears
-            // only after the work is done.
+            // only after the work is done, and only if it did not fail.
             thrExport.Join();
+            if (expExport != null)
+            {
+                MessageBox.Show(expExport.Message, string2, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             MessageBox.Show(string1, string2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
@@ -1622,9 +1649,11 @@ namespace resize
                 }
                 RawDataSave();
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-                throw;
+                // Thrown on from this thread, it would end the program; the click handler shows
+                // it after Join instead.
+                expExport = exp;
             }
             finally
             {
@@ -1661,8 +1690,14 @@ namespace resize
             }
             strMdbFileName = DateTime.Now.Date.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("HHmmss") + ".txt";
             Thread thrExport = new Thread(new ThreadStart(Export2Excel));
+            expExport = null;
             thrExport.Start();
             thrExport.Join();
+            if (expExport != null)
+            {
+                MessageBox.Show(expExport.Message, string2, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             MessageBox.Show(string1, string2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
@@ -1708,9 +1743,11 @@ namespace resize
                 // .csv already exists.
                 System.IO.File.Move(filePathCSV, strNewName);
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-                throw;
+                // Thrown on from this thread, it would end the program; the click handler shows
+                // it after Join instead.
+                expExport = exp;
             }
         }
 
@@ -2834,7 +2871,6 @@ namespace resize
             UI_Initialise();
             // Clearing bSheetStatus ends StatusUpdate, which then re-enables Open and File List.
             bSheetStatus = false;
-            bRawUnit = false;
             bRecordUnit = false;
             zgcRecordCurve.Visible = false;
             picBackground.Visible = true;

@@ -100,6 +100,12 @@ namespace TemperatureRecorder.Tests
             Assert.Equal("序号,日期,时间,温度(℃),温度(℉)", lines[0]);
             Assert.Equal(8, lines.Length);
             Assert.Equal("7,2026-12-03,00:00:00,-20,-4", lines[7]);
+
+            // A folder removed after it was chosen: the failure is shown, and the program goes on.
+            Click("tsrbtnExport");
+            Dialog("DialogForm", DialogResult.OK, d => Owner(d).GetType().GetField("selectedPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Owner(d), folder + "-gone"));
+            Assert.Contains("export-gone", Answer());
+            Assert.True(Enabled("tsrbtnExport"));
         }
 
         private static object Owner(Form dialog)
@@ -223,6 +229,12 @@ namespace TemperatureRecorder.Tests
             Assert.Equal(70.7, Get<PointPairList>("pplTemperature")[0].Y);
             Assert.True(Ui(() => Grid.Columns[4].Visible && !Grid.Columns[3].Visible));
             WaitFor(() => Text("tsrlblCurrentStatus") == "温度单位：华氏度");
+
+            // Two quick toggles: the second repaint waits for the first, so no point is doubled.
+            Do(() => { Item("tsrlblCurrentStatus").PerformClick(); Item("tsrlblCurrentStatus").PerformClick(); });
+            System.Threading.Thread.Sleep(500);
+            Shown();
+            Assert.Equal(new[] { 70.7, 71.6, 88.2, 68.7 }, Get<PointPairList>("pplTemperature").Select(p => p.Y));
         }
 
         [Fact]

@@ -53,6 +53,15 @@ namespace TemperatureRecorder.Tests
         {
             Idle();
             Plug(Memory);
+            // Connect again while the watchdog of an earlier Connect runs: that one is stopped.
+            System.Timers.Timer earlier = new System.Timers.Timer(5000);
+            earlier.Start();
+            Set("tmrConnectionTimeOut", earlier);
+            Click("tsrbtnConnection");
+            Assert.False(earlier.Enabled);
+            Shown();
+            Idle();
+
             Ui(() =>
             {
                 // As Connect leaves it: bar shown, counters reset, watchdog armed; 3 bytes came.
@@ -81,6 +90,11 @@ namespace TemperatureRecorder.Tests
             Assert.Equal(new[] { 86.0, 23.0 }, new[] { Get<double>("dHighThresholdValue"), Get<double>("dLowThresholdValue") });
             Click("tsrlblCurrentStatus");
             Assert.Equal(new[] { 30.0, -5.0 }, new[] { Get<double>("dHighThresholdValue"), Get<double>("dLowThresholdValue") });
+
+            // After Stop, the Settings panel still shows the logger's limits in its own unit.
+            Click("tsrbtnStop");
+            Click("tsrbtnConfiguration");
+            Assert.Equal(new[] { "℉", "86", "23" }, new[] { Text("cmbTemperature"), Text("txtHighAlarm"), Text("txtLowAlarm") });
         }
 
         [Fact]
