@@ -191,8 +191,6 @@ namespace resize
                 strDescription = "就绪";
             }
 
-            bHidEnumeration = true;
-
             tsrlblCurrentStatus.Text = strDescription;
             bHidEnumeration = true;
             tsrlblTotalSheet.Visible = true;
@@ -339,8 +337,8 @@ namespace resize
             ghpPane.XAxis.Scale.IsUseTenPower = false;
             ghpPane.Title.FontSpec.FontColor = System.Drawing.Color.Green;
             ghpPane.YAxis.Title.FontSpec.FontColor = System.Drawing.Color.Green;
-            ghpPane.Title.FontSpec.Size = (float)20;
-            ghpPane.YAxis.Title.FontSpec.Size = (float)17;
+            ghpPane.Title.FontSpec.Size = 20;
+            ghpPane.YAxis.Title.FontSpec.Size = 17;
             ghpPane.Margin.All = 10;
 
             ghpPane.Fill = new Fill(System.Drawing.Color.White, Color.FromArgb(0xff, 0xff, 0xd2), -135f);
@@ -373,17 +371,17 @@ namespace resize
             LineItem lin2 = ghpPane.AddCurve(highAlarm, pplUpperLimit, System.Drawing.Color.Gold, SymbolType.None);
             LineItem lin3 = ghpPane.AddCurve(lowAlarm, pplLowerLimit, System.Drawing.Color.DarkBlue, SymbolType.HDash);
 
-            lin1.Line.Width = (float)3;
-            lin1.Symbol.Size = (float)4;
+            lin1.Line.Width = 3;
+            lin1.Symbol.Size = 4;
             lin1.Symbol.Fill = new Fill(System.Drawing.Color.Red);
-            lin2.Line.Width = (float)2;
-            lin3.Line.Width = (float)2;
+            lin2.Line.Width = 2;
+            lin3.Line.Width = 2;
             lin2.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
             lin3.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
             lin1.Line.IsAntiAlias = true;
 
             ghpPane.Legend.IsVisible = false;
-            ghpPane.Legend.FontSpec.Size = (float)15;
+            ghpPane.Legend.FontSpec.Size = 15;
             // The limit curves and the legend stay hidden until data is loaded. Curves are found
             // by title, so these titles must match those used in tsrprgTransmission_VisibleChanged
             // and tsrbtnThreshold_Click.
@@ -441,8 +439,7 @@ namespace resize
                 return;
             foreach (ToolStripMenuItem a in menuStrip.Items)
             {
-                string s = a.Name;
-                switch (s)
+                switch (a.Name)
                 {
                     case "copied_to_clip":
                         a.Text = "复制到剪贴板";
@@ -1115,11 +1112,11 @@ namespace resize
                             // iHeadNum head packets, at byte (x - 0x2000) % 62 + 3. The two bytes
                             // of a reading can fall in different packets: x = 0x2000 + 61 is byte
                             // 64 of the first data packet, and x + 1 is byte 3 of the next one.
-                            iTemperature = btAllPacket[iHeadNum + (uint)((x - 0x2000) / 62), (uint)((x - 0x2000) % 62 + 3)];
+                            iTemperature = btAllPacket[iHeadNum + (x - 0x2000) / 62, (x - 0x2000) % 62 + 3];
                             // x moves one byte here and one more in the for header, so each pass
                             // consumes one two-byte reading, low byte first.
                             x = x + 1;
-                            iTemperature = iTemperature + btAllPacket[iHeadNum + (uint)((x - 0x2000) / 62), (uint)((x - 0x2000) % 62 + 3)] * 256;
+                            iTemperature = iTemperature + btAllPacket[iHeadNum + (x - 0x2000) / 62, (x - 0x2000) % 62 + 3] * 256;
                             // The cast to short makes values above 32767 negative. 0xFF38 (65336)
                             // becomes -200, which is -20.0 ℃ and -4.0 ℉.
                             short sTemperature = (short)iTemperature;
@@ -1127,7 +1124,7 @@ namespace resize
                             // Fahrenheit is derived from it. 253 gives 25.3 ℃ and 77.5 ℉ (77.54
                             // rounded to one decimal).
                             double dTemperature_1 = Math.Round((double)sTemperature / 10, 1);
-                            double dTemperature_2 = Math.Round((double)sTemperature * 1.8 / 10 + 32, 1);
+                            double dTemperature_2 = Math.Round(sTemperature * 1.8 / 10 + 32, 1);
                             iNumber++;
                             DataRow drInsert = dtRecordGroup.NewRow();
                             drInsert[0] = iNumber;
@@ -1410,7 +1407,7 @@ namespace resize
                     DateTime dt = Convert.ToDateTime(dtCurGrp.Rows[iRowIndex][1].ToString() + " " + dtCurGrp.Rows[iRowIndex][2].ToString());
                     // XDate turns the time into the X value. On the ordinal axis the point is
                     // still placed by its index, so gaps in time do not widen the spacing.
-                    double x = (double)new XDate(dt);
+                    double x = new XDate(dt);
                     double y;
                     if (bRecordUnit)
                     {
@@ -1445,7 +1442,7 @@ namespace resize
                 {
                     txbThreshold.Text = string3 + dHighThresholdValue.ToString() + "℃" + "\r\n" + string4 + dLowThresholdValue.ToString() + "℃";
                 }
-                txbThreshold.FontSpec.Size = (float)14;
+                txbThreshold.FontSpec.Size = 14;
                 txbThreshold.Location.X = 0.95;
                 txbThreshold.Location.Y = 0.06;
                 txbThreshold.Location.CoordinateFrame = CoordType.PaneFraction;
@@ -1458,7 +1455,7 @@ namespace resize
                 ghpPane.YAxis.Scale.Max = dHighThresholdValue > dMax ? dHighThresholdValue + 5 : dMax + 5;
                 // On an ordinal axis the first point sits at 1, so a minimum of 0 leaves room to
                 // its left.
-                ghpPane.XAxis.Scale.Min = (double)0;
+                ghpPane.XAxis.Scale.Min = 0;
                 ghpPane.XAxis.Scale.MaxAuto = true;
                 ghpPane.XAxis.Scale.MajorStepAuto = true;
                 // The limit label goes back on the chart with every repaint.
@@ -1468,11 +1465,11 @@ namespace resize
                         {
                             if (bRecordUnit)
                             {
-                                ((ZedGraph.Label)ghpPane.YAxis.Title).Text = str5;
+                                ghpPane.YAxis.Title.Text = str5;
                             }
                             else
                             {
-                                ((ZedGraph.Label)ghpPane.YAxis.Title).Text = str6;
+                                ghpPane.YAxis.Title.Text = str6;
                             }
                             zgcRecordCurve.AxisChange();
                             zgcRecordCurve.Refresh();
@@ -1709,7 +1706,7 @@ namespace resize
         {
             try
             {
-                string strSheetCSV = string.Format("{0}", strMdbFileName);
+                string strSheetCSV = strMdbFileName;
                 string filePathCSV = Path.Combine(strMdbPath, strSheetCSV);
                 FileStream fsWriteCSV = new FileStream(filePathCSV, FileMode.Create);
                 StreamWriter swWriteCSV = new StreamWriter(fsWriteCSV, Encoding.Default);
@@ -1735,7 +1732,7 @@ namespace resize
                             + dsRecordSet.Tables[i].Rows[iRowCount][4].ToString();
                         swWriteCSV.WriteLine(strLine);
                     }
-                    iLineCount += (int)dsRecordSet.Tables[i].Rows.Count;
+                    iLineCount += dsRecordSet.Tables[i].Rows.Count;
                 }
                 swWriteCSV.Close();
                 string strNewName = Path.ChangeExtension(filePathCSV, "csv");
@@ -1808,7 +1805,7 @@ namespace resize
                     txbExtrPoint.Location.AlignV = AlignV.Bottom;
                     txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                     txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                    ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                    ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                     arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                     arrow.Line.Width = 2;
                     ghpPane.GraphObjList.Add(arrow);
@@ -1824,7 +1821,7 @@ namespace resize
                     txbExtrPoint.Location.AlignV = AlignV.Top;
                     txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                     txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                    ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                    ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                     arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                     arrow.Line.Width = 2;
                     ghpPane.GraphObjList.Add(arrow);
@@ -1896,7 +1893,7 @@ namespace resize
                         txbExtrPoint.Location.AlignV = AlignV.Bottom;
                         txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                         txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                         arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                         arrow.Line.Width = 2;
                         ghpPane.GraphObjList.Add(arrow);
@@ -1913,7 +1910,7 @@ namespace resize
                         txbExtrPoint.Location.AlignV = AlignV.Top;
                         txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                         txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                         arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                         arrow.Line.Width = 2;
                         ghpPane.GraphObjList.Add(arrow);
@@ -1940,7 +1937,7 @@ namespace resize
                         txbExtrPoint.Location.AlignV = AlignV.Bottom;
                         txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                         txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp + ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                         arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                         arrow.Line.Width = 2;
                         ghpPane.GraphObjList.Add(arrow);
@@ -1957,7 +1954,7 @@ namespace resize
                         txbExtrPoint.Location.AlignV = AlignV.Top;
                         txbExtrPoint.FontSpec.StringAlignment = System.Drawing.StringAlignment.Near;
                         txbExtrPoint.FontSpec.Fill = new Fill(Color.White, Color.OrangeRed, 90);
-                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, (float)15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
+                        ArrowObj arrow = new ArrowObj(Color.OrangeRed, 15, doInex, doTemp - ghpPane.YAxis.Scale.MajorStep, doInex, doTemp);
                         arrow.Location.CoordinateFrame = CoordType.AxisXYScale;
                         arrow.Line.Width = 2;
                         ghpPane.GraphObjList.Add(arrow);
@@ -2833,7 +2830,7 @@ namespace resize
                 btSendCommand[8] = (byte)(dtConfiguration.Value.Year - 2000);
                 btSendCommand[9] = (byte)dtConfiguration.Value.Month;
                 btSendCommand[10] = (byte)dtConfiguration.Value.Day;
-                btSendCommand[11] = (byte)(int)dtConfiguration.Value.DayOfWeek;
+                btSendCommand[11] = (byte)dtConfiguration.Value.DayOfWeek;
                 btSendCommand[12] = (byte)dtConfiguration.Value.Hour;
                 btSendCommand[13] = (byte)dtConfiguration.Value.Minute;
                 btSendCommand[14] = (byte)dtConfiguration.Value.Second;
@@ -2909,10 +2906,10 @@ namespace resize
                 // shows as 86.0 ℉, and 86.0 ℉ shows as 30.0 ℃.
                 if (bRawUnit)
                 {
-                    dLowThresholdValue = (double)(sLowThresholdValue / 10d);
+                    dLowThresholdValue = sLowThresholdValue / 10d;
                     dLowThresholdValue = (dLowThresholdValue - 32) / 1.8;
                     dLowThresholdValue = Math.Round(dLowThresholdValue, 1);
-                    dHighThresholdValue = (double)(sHighThresholdValue / 10d);
+                    dHighThresholdValue = sHighThresholdValue / 10d;
                     dHighThresholdValue = (dHighThresholdValue - 32) / 1.8;
                     dHighThresholdValue = Math.Round(dHighThresholdValue, 1);
                 }
@@ -2934,10 +2931,10 @@ namespace resize
                 }
                 else
                 {
-                    dLowThresholdValue = (double)(sLowThresholdValue / 10d);
+                    dLowThresholdValue = sLowThresholdValue / 10d;
                     dLowThresholdValue = dLowThresholdValue * 1.8 + 32;
                     dLowThresholdValue = Math.Round(dLowThresholdValue, 1);
-                    dHighThresholdValue = (double)(sHighThresholdValue / 10d);
+                    dHighThresholdValue = sHighThresholdValue / 10d;
                     dHighThresholdValue = dHighThresholdValue * 1.8 + 32;
                     dHighThresholdValue = Math.Round(dHighThresholdValue, 1);
                 }
