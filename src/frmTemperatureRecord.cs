@@ -367,18 +367,18 @@ namespace resize
             // format puts the time above the date.
             ghpPane.XAxis.Type = AxisType.DateAsOrdinal;
             ghpPane.XAxis.Scale.Format = "HH:mm:ss\r\nyyyy-MM-dd";
-            LineItem lin1 = ghpPane.AddCurve(curveTitle, pplTemperature, System.Drawing.Color.Red, SymbolType.Circle);
-            LineItem lin2 = ghpPane.AddCurve(highAlarm, pplUpperLimit, System.Drawing.Color.Gold, SymbolType.None);
-            LineItem lin3 = ghpPane.AddCurve(lowAlarm, pplLowerLimit, System.Drawing.Color.DarkBlue, SymbolType.HDash);
+            LineItem linTemperature = ghpPane.AddCurve(curveTitle, pplTemperature, System.Drawing.Color.Red, SymbolType.Circle);
+            LineItem linUpperLimit = ghpPane.AddCurve(highAlarm, pplUpperLimit, System.Drawing.Color.Gold, SymbolType.None);
+            LineItem linLowerLimit = ghpPane.AddCurve(lowAlarm, pplLowerLimit, System.Drawing.Color.DarkBlue, SymbolType.HDash);
 
-            lin1.Line.Width = 3;
-            lin1.Symbol.Size = 4;
-            lin1.Symbol.Fill = new Fill(System.Drawing.Color.Red);
-            lin2.Line.Width = 2;
-            lin3.Line.Width = 2;
-            lin2.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
-            lin3.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
-            lin1.Line.IsAntiAlias = true;
+            linTemperature.Line.Width = 3;
+            linTemperature.Symbol.Size = 4;
+            linTemperature.Symbol.Fill = new Fill(System.Drawing.Color.Red);
+            linUpperLimit.Line.Width = 2;
+            linLowerLimit.Line.Width = 2;
+            linUpperLimit.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
+            linLowerLimit.Line.Style = System.Drawing.Drawing2D.DashStyle.DashDotDot;
+            linTemperature.Line.IsAntiAlias = true;
 
             ghpPane.Legend.IsVisible = false;
             ghpPane.Legend.FontSpec.Size = 15;
@@ -1089,8 +1089,8 @@ namespace resize
                         dtRecordGroup.Columns.Add(string4, typeof(double));
                         dtRecordGroup.Columns.Add(string5, typeof(double));
 
-                        DateTime strCurDt = new DateTime(btSheetHead[k, 2] + 2000, btSheetHead[k, 3], btSheetHead[k, 4], btSheetHead[k, 5], btSheetHead[k, 6], btSheetHead[k, 7]);
-                        DateTime strOldDt = strCurDt;
+                        DateTime dtCurrent = new DateTime(btSheetHead[k, 2] + 2000, btSheetHead[k, 3], btSheetHead[k, 4], btSheetHead[k, 5], btSheetHead[k, 6], btSheetHead[k, 7]);
+                        DateTime dtStart = dtCurrent;
                         int period = btSheetHead[k, 8] + btSheetHead[k, 9] * 256;
                         uiStartAddress = (uint)(btSheetHead[k, 10] + (btSheetHead[k, 11] << 8) + (btSheetHead[k, 12] << 16) + (btSheetHead[k, 13] << 24));
                         // A group ends where the next group starts; the last group ends at
@@ -1123,27 +1123,27 @@ namespace resize
                             // Every stored reading is treated as tenths of a degree Celsius, and
                             // Fahrenheit is derived from it. 253 gives 25.3 ℃ and 77.5 ℉ (77.54
                             // rounded to one decimal).
-                            double dTemperature_1 = Math.Round((double)sTemperature / 10, 1);
-                            double dTemperature_2 = Math.Round(sTemperature * 1.8 / 10 + 32, 1);
+                            double dCelsius = Math.Round((double)sTemperature / 10, 1);
+                            double dFahrenheit = Math.Round(sTemperature * 1.8 / 10 + 32, 1);
                             iNumber++;
                             DataRow drInsert = dtRecordGroup.NewRow();
                             drInsert[0] = iNumber;
-                            drInsert[1] = strCurDt.ToString("yyyy-MM-dd");
-                            drInsert[2] = strCurDt.ToString("HH:mm:ss");
-                            drInsert[3] = dTemperature_1;
-                            drInsert[4] = dTemperature_2;
+                            drInsert[1] = dtCurrent.ToString("yyyy-MM-dd");
+                            drInsert[2] = dtCurrent.ToString("HH:mm:ss");
+                            drInsert[3] = dCelsius;
+                            drInsert[4] = dFahrenheit;
                             // Readings carry no time of their own. Each one gets the group start
                             // plus its index times the period, so with a period of 60 the third
                             // reading lies two minutes after the start.
-                            strCurDt = strCurDt.AddSeconds(period);
+                            dtCurrent = dtCurrent.AddSeconds(period);
                             dtRecordGroup.Rows.Add(drInsert);
                         }
-                        // After the loop, strCurDt is one period past the last reading, so the end
+                        // After the loop, dtCurrent is one period past the last reading, so the end
                         // time in the name is later than the last row's time. btnSearchTable_Click
                         // splits this name on "--" and cuts it at the last '_',
                         // lstResult_MouseDoubleClick matches it exactly, and Export2Access uses it
                         // as the Access table name. The format must stay in step with all three.
-                        dtRecordGroup.TableName = string.Format("{0}_{1} -- {2}_{3}", strOldDt.ToString("yyyy-MM-dd"), strOldDt.ToString("HH:mm:ss"), strCurDt.ToString("yyyy-MM-dd"), strCurDt.ToString("HH:mm:ss"));
+                        dtRecordGroup.TableName = string.Format("{0}_{1} -- {2}_{3}", dtStart.ToString("yyyy-MM-dd"), dtStart.ToString("HH:mm:ss"), dtCurrent.ToString("yyyy-MM-dd"), dtCurrent.ToString("HH:mm:ss"));
                         dsRecordSet.Tables.Add(dtRecordGroup);
                     }
                     k++;
@@ -1169,10 +1169,10 @@ namespace resize
             // for the UI thread. Clearing bSheetStatus (through Stop, opening a file or closing
             // the form) or starting a newer loop ends the loop and restores Open and File List. An
             // exception ends the thread without that restore.
-            String strMax_32 = "";
-            String strMin_32 = "";
-            String strMax_16 = "";
-            String strMin_16 = "";
+            String strMaxFahrenheit = "";
+            String strMinFahrenheit = "";
+            String strMaxCelsius = "";
+            String strMinCelsius = "";
             string string1 = "";
             string string2 = "";
             string string3 = "";
@@ -1185,10 +1185,10 @@ namespace resize
             string string10 = "";
             if (Properties.Settings.Default.Lang == "en-US")
             {
-                strMax_32 = "Max([Temperature(℉)])";
-                strMin_32 = "Min([Temperature(℉)])";
-                strMax_16 = "Max([Temperature(℃)])";
-                strMin_16 = "Min([Temperature(℃)])";
+                strMaxFahrenheit = "Max([Temperature(℉)])";
+                strMinFahrenheit = "Min([Temperature(℉)])";
+                strMaxCelsius = "Max([Temperature(℃)])";
+                strMinCelsius = "Min([Temperature(℃)])";
                 string1 = "Temperature Unit:Fahrenheit";
                 string2 = "Temperature Unit:Celsius";
                 string3 = " Maximum：";
@@ -1202,10 +1202,10 @@ namespace resize
             }
             else
             {
-                strMax_32 = "Max([温度(℉)])";
-                strMin_32 = "Min([温度(℉)])";
-                strMax_16 = "Max([温度(℃)])";
-                strMin_16 = "Min([温度(℃)])";
+                strMaxFahrenheit = "Max([温度(℉)])";
+                strMinFahrenheit = "Min([温度(℉)])";
+                strMaxCelsius = "Max([温度(℃)])";
+                strMinCelsius = "Min([温度(℃)])";
                 string1 = "温度单位：华氏度";
                 string2 = "温度单位：摄氏度";
                 string3 = " 最大值：";
@@ -1238,13 +1238,13 @@ namespace resize
                         // current language. A language change ends the program, so the two always
                         // match. Max over an empty table returns DBNull, and the cast then throws,
                         // which ends the loop.
-                        dCurrentMax = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMax_32, null);
-                        dCurrentMin = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMin_32, null);
+                        dCurrentMax = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMaxFahrenheit, null);
+                        dCurrentMin = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMinFahrenheit, null);
                     }
                     else
                     {
-                        dCurrentMax = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMax_16, null);
-                        dCurrentMin = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMin_16, null);
+                        dCurrentMax = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMaxCelsius, null);
+                        dCurrentMin = (double)dsRecordSet.Tables[iCurrentSheet].Compute(strMinCelsius, null);
                     }
                     this.Invoke(new MethodInvoker(delegate
                     {
@@ -2101,10 +2101,10 @@ namespace resize
         //open file
         private void tsrbtnOpen_Click(object sender, EventArgs e)
         {
-            OpenFileDialog _FolderDlg = new OpenFileDialog();
-            _FolderDlg.Filter = "JMY文件(*.bribevik)|*.bribevik";
-            _FolderDlg.Multiselect = false;
-            if (_FolderDlg.ShowDialog() == DialogResult.OK)
+            OpenFileDialog _FileDlg = new OpenFileDialog();
+            _FileDlg.Filter = "JMY文件(*.bribevik)|*.bribevik";
+            _FileDlg.Multiselect = false;
+            if (_FileDlg.ShowDialog() == DialogResult.OK)
             {
                 if (bSheetStatus)
                 {
@@ -2115,8 +2115,8 @@ namespace resize
                 tsrlblTotalSheet.Visible = true;
                 tsrlblCurrentSheet.Visible = true;
                 listReceiveData.Clear();
-                strFileOpened = Path.GetFileNameWithoutExtension(_FolderDlg.FileName);
-                StreamReader sRead = new StreamReader(_FolderDlg.FileName, Encoding.Default);
+                strFileOpened = Path.GetFileNameWithoutExtension(_FileDlg.FileName);
+                StreamReader sRead = new StreamReader(_FileDlg.FileName, Encoding.Default);
                 string strFileString = sRead.ReadToEnd();
                 sRead.Close();
                 string[] str = strFileString.Split(',');
@@ -2180,36 +2180,36 @@ namespace resize
         {
             string show = "";
             string hide = "";
-            string first = "";
-            string five = "";
+            string highAlarm = "";
+            string lowAlarm = "";
             if (Properties.Settings.Default.Lang == "en-US")
             {
                 show = "Show Threshold Line";
                 hide = "Hide Threshold Line";
-                first = "High Temperature Alarm";
-                five = "Low Temperature Alarm";
+                highAlarm = "High Temperature Alarm";
+                lowAlarm = "Low Temperature Alarm";
             }
             else
             {
                 show = "显示标线";
                 hide = "隐藏标线";
-                first = "高温报警";
-                five = "低温报警";
+                highAlarm = "高温报警";
+                lowAlarm = "低温报警";
             }
             // The button text holds the show/hide state; tsrprgTransmission_VisibleChanged sets it
             // to hide once data appears.
             if (tsrbtnThreshold.Text == show)
             {
                 tsrbtnThreshold.Text = hide;
-                zgcRecordCurve.GraphPane.CurveList[first].IsVisible = true;
-                zgcRecordCurve.GraphPane.CurveList[five].IsVisible = true;
+                zgcRecordCurve.GraphPane.CurveList[highAlarm].IsVisible = true;
+                zgcRecordCurve.GraphPane.CurveList[lowAlarm].IsVisible = true;
                 zgcRecordCurve.GraphPane.GraphObjList.Add(txbThreshold);
             }
             else if (tsrbtnThreshold.Text == hide)
             {
                 tsrbtnThreshold.Text = show;
-                zgcRecordCurve.GraphPane.CurveList[first].IsVisible = false;
-                zgcRecordCurve.GraphPane.CurveList[five].IsVisible = false;
+                zgcRecordCurve.GraphPane.CurveList[highAlarm].IsVisible = false;
+                zgcRecordCurve.GraphPane.CurveList[lowAlarm].IsVisible = false;
                 // Hiding clears every overlay, tooltips included.
                 zgcRecordCurve.GraphPane.GraphObjList.Clear();
             }
@@ -2539,9 +2539,9 @@ namespace resize
                 string1 = "只能输入数字";
                 string2 = "提示";
             }
-            // 8 is Backspace and 13 is Enter. '-' and '.' pass for signed decimals, and KeyUp
-            // checks the whole text.
-            if (e.KeyChar != 8 && !Char.IsDigit(e.KeyChar) && e.KeyChar != Convert.ToChar(13)
+            // Backspace and Enter pass, and so do '-' and '.' for signed decimals; KeyUp checks
+            // the whole text.
+            if (e.KeyChar != (char)Keys.Back && !Char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Enter
                 && e.KeyChar != '-' && e.KeyChar != '.')
             {
                 MessageBox.Show(string1, string2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -2625,7 +2625,7 @@ namespace resize
                 string1 = "只能输入数字";
                 string2 = "提示";
             }
-            if (e.KeyChar != 8 && !Char.IsDigit(e.KeyChar) && e.KeyChar != Convert.ToChar(13)
+            if (e.KeyChar != (char)Keys.Back && !Char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Enter
                 && e.KeyChar != '-' && e.KeyChar != '.')
             {
                 MessageBox.Show(string1, string2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -2704,7 +2704,7 @@ namespace resize
                 string1 = "只能输入2~65535的正整数";
                 string2 = "提示";
             }
-            if (e.KeyChar != 8 && !Char.IsDigit(e.KeyChar) && e.KeyChar != Convert.ToChar(13))
+            if (e.KeyChar != (char)Keys.Back && !Char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Enter)
             {
                 MessageBox.Show(string1, string2, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 e.Handled = true;
